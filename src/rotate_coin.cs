@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class rotate_coin : MonoBehaviour
+{
+    [SerializeField]
+    Vector3 rotation_direction;
+    [SerializeField]
+    float rotate_speed;
+    Rigidbody rigid;
+    // Start is called before the first frame update
+    void Start()
+    {
+        rigid = GetComponent<Rigidbody>();
+    }
+
+    void Update()
+    {
+        // Torque is added every rendered frame, so the spin builds faster at higher frame rates.
+        rigid.AddTorque(rotate_speed * rotation_direction);
+    }
+}
