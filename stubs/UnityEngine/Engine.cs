@@ -107,16 +107,18 @@ namespace UnityEngine
         {
             float scale = MathF.Tan(MathF.PI / 6) / 240;
             var d = new Vector3((point.x - 320) * scale, (point.y - 240) * scale, 1);
-            Vector3 angle = MathF.PI / 180 * transform.eulerAngles;
-            float sin = MathF.Sin(angle.z), cos = MathF.Cos(angle.z);
-            d = new Vector3(d.x * cos - d.y * sin, d.x * sin + d.y * cos, d.z);
-            sin = MathF.Sin(angle.x);
-            cos = MathF.Cos(angle.x);
-            d = new Vector3(d.x, d.y * cos - d.z * sin, d.y * sin + d.z * cos);
-            sin = MathF.Sin(angle.y);
-            cos = MathF.Cos(angle.y);
-            d = new Vector3(d.x * cos + d.z * sin, d.y, d.z * cos - d.x * sin);
+            Vector3 angle = transform.eulerAngles;
+            Turn(ref d.x, ref d.y, angle.z);
+            Turn(ref d.y, ref d.z, angle.x);
+            Turn(ref d.z, ref d.x, angle.y);
             return new Ray(transform.position, d);
+        }
+
+        // Turns the pair (a, b) by that many degrees from a toward b.
+        static void Turn(ref float a, ref float b, float degrees)
+        {
+            float sin = MathF.Sin(degrees * MathF.PI / 180), cos = MathF.Cos(degrees * MathF.PI / 180);
+            (a, b) = (a * cos - b * sin, a * sin + b * cos);
         }
     }
 
