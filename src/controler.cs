@@ -42,26 +42,26 @@ public class controler : MonoBehaviour
 
         #region walk
 
-        // Only one of W, S, A, D moves the player per frame, in that order. Steps follow the
-        // parent's axes, so they do not turn with yaw.
+        // Only one of W, S, A, D moves the player per frame, in that order. Steps follow the way
+        // the player faces after yaw.
         if(Input.GetKey(KeyCode.W))  
         {
-            transform.localPosition += walking_speed * Time.deltaTime * Vector3.forward;
+            transform.localPosition += walking_speed * Time.deltaTime * transform.forward;
             animator.SetFloat("speed", walking_speed);
         }
         else if(Input.GetKey(KeyCode.S))
         {
-            transform.localPosition += walking_speed * Time.deltaTime * Vector3.back;
+            transform.localPosition += walking_speed * Time.deltaTime * -transform.forward;
             animator.SetFloat("speed", walking_speed);
         }
         else if(Input.GetKey(KeyCode.A))
         {
-            transform.localPosition += walking_speed * Time.deltaTime * Vector3.left;
+            transform.localPosition += walking_speed * Time.deltaTime * -transform.right;
             animator.SetFloat("speed", walking_speed);
         }
         else if(Input.GetKey(KeyCode.D))
         {
-            transform.localPosition += walking_speed * Time.deltaTime * Vector3.right;
+            transform.localPosition += walking_speed * Time.deltaTime * transform.right;
             animator.SetFloat("speed", walking_speed);
         }
 
@@ -74,22 +74,22 @@ public class controler : MonoBehaviour
         // runnig_speed because it is written last.
         if(Input.GetKey(KeyCode.W) && (Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift)))
         {
-            transform.localPosition += runnig_speed * Time.deltaTime * Vector3.forward;
+            transform.localPosition += runnig_speed * Time.deltaTime * transform.forward;
             animator.SetFloat("speed", runnig_speed);
         }
         else if(Input.GetKey(KeyCode.S) && (Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift)))
         {
-            transform.localPosition += runnig_speed * Time.deltaTime * Vector3.back;
+            transform.localPosition += runnig_speed * Time.deltaTime * -transform.forward;
             animator.SetFloat("speed", runnig_speed);
         }
         else if(Input.GetKey(KeyCode.A) && (Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift)))
         {
-            transform.localPosition += runnig_speed * Time.deltaTime * Vector3.left;
+            transform.localPosition += runnig_speed * Time.deltaTime * -transform.right;
             animator.SetFloat("speed", runnig_speed);
         }
         else if(Input.GetKey(KeyCode.D) && (Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift)))
         {
-            transform.localPosition += runnig_speed * Time.deltaTime * Vector3.right;
+            transform.localPosition += runnig_speed * Time.deltaTime * transform.right;
             animator.SetFloat("speed", runnig_speed);
         }  
         

@@ -148,6 +148,9 @@ public class JobTests
         Assert.Equal("(-0.04, 5.00, -0.10)", player.transform.position.ToString());
         Frames("");
         Assert.Equal(0, animator.GetFloat("speed"));
+        // Turned right by the mouse, W steps to the right.
+        Frames("mouse:45,0 W");
+        Assert.Equal("(0.00, 5.00, -0.10)", player.transform.position.ToString());
     }
 
     [Fact]

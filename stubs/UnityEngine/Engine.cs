@@ -26,6 +26,7 @@ namespace UnityEngine
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
+        public static Vector3 operator -(Vector3 v) => new Vector3(-v.x, -v.y, -v.z);
         public static Vector3 operator *(float k, Vector3 v) => new Vector3(k * v.x, k * v.y, k * v.z);
         public static Vector3 operator *(Vector3 v, float k) => k * v;
 
@@ -101,24 +102,12 @@ namespace UnityEngine
     {
         public static Camera main => SceneManager.GetActiveScene().objects.Find(g => g.tag == "MainCamera")?.GetComponent<Camera>();
 
-        // A 640 x 480 screen with a 60 degree vertical field of view, turned by eulerAngles in
-        // Unity's order: z, then x (down), then y (right).
+        // A 640 x 480 screen with a 60 degree vertical field of view, turned as the transform is.
         public Ray ScreenPointToRay(Vector3 point)
         {
             float scale = MathF.Tan(MathF.PI / 6) / 240;
             var d = new Vector3((point.x - 320) * scale, (point.y - 240) * scale, 1);
-            Vector3 angle = transform.eulerAngles;
-            Turn(ref d.x, ref d.y, angle.z);
-            Turn(ref d.y, ref d.z, angle.x);
-            Turn(ref d.z, ref d.x, angle.y);
-            return new Ray(transform.position, d);
-        }
-
-        // Turns the pair (a, b) by that many degrees from a toward b.
-        static void Turn(ref float a, ref float b, float degrees)
-        {
-            float sin = MathF.Sin(degrees * MathF.PI / 180), cos = MathF.Cos(degrees * MathF.PI / 180);
-            (a, b) = (a * cos - b * sin, a * sin + b * cos);
+            return new Ray(transform.position, transform.Turned(d));
         }
     }
 

@@ -103,6 +103,25 @@ namespace UnityEngine
             get => parent == null ? localPosition : parent.position + localPosition;
             set => localPosition = parent == null ? value : value - parent.position;
         }
+
+        public Vector3 forward => Turned(Vector3.forward);
+        public Vector3 right => Turned(Vector3.right);
+
+        // Turns a direction by eulerAngles in Unity's order: z, then x (down), then y (right).
+        internal Vector3 Turned(Vector3 d)
+        {
+            Turn(ref d.x, ref d.y, eulerAngles.z);
+            Turn(ref d.y, ref d.z, eulerAngles.x);
+            Turn(ref d.z, ref d.x, eulerAngles.y);
+            return d;
+        }
+
+        // Turns the pair (a, b) by that many degrees from a toward b.
+        static void Turn(ref float a, ref float b, float degrees)
+        {
+            float sin = System.MathF.Sin(degrees * System.MathF.PI / 180), cos = System.MathF.Cos(degrees * System.MathF.PI / 180);
+            (a, b) = (a * cos - b * sin, a * sin + b * cos);
+        }
     }
 
     public class Collider : Component
