@@ -51,11 +51,11 @@ public class Moving_sound : MonoBehaviour
         #endregion
 
         #region Run Sound
-        // The run clip needs Shift and a direction key pressed down in the same frame. Because
-        // this block runs after the walk block, it then replaces the walk clip.
+        // The run clip needs Shift held when a direction key goes down. Because this block runs
+        // after the walk block, it then replaces the walk clip.
         if(Input.GetKeyDown(KeyCode.A))
         {
-            if(Input.GetKeyDown(KeyCode.LeftShift) || Input.GetKeyDown(KeyCode.RightShift))
+            if(Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift))
             {
                 move.clip = run;
                 move.Play();
@@ -64,7 +64,7 @@ public class Moving_sound : MonoBehaviour
         }
         else if(Input.GetKeyDown(KeyCode.S))
         {
-            if(Input.GetKeyDown(KeyCode.LeftShift) || Input.GetKeyDown(KeyCode.RightShift))
+            if(Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift))
             {
                 move.clip = run;
                 move.Play();
@@ -72,7 +72,7 @@ public class Moving_sound : MonoBehaviour
         }
         else if(Input.GetKeyDown(KeyCode.W))
         {
-            if(Input.GetKeyDown(KeyCode.LeftShift) || Input.GetKeyDown(KeyCode.RightShift))
+            if(Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift))
             {
                 move.clip = run;
                 move.Play();
@@ -80,7 +80,7 @@ public class Moving_sound : MonoBehaviour
         }
         else if(Input.GetKeyDown(KeyCode.D))
         {
-            if(Input.GetKeyDown(KeyCode.LeftShift) || Input.GetKeyDown(KeyCode.RightShift))
+            if(Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift))
             {
                 move.clip = run;
                 move.Play();

@@ -125,9 +125,9 @@ public class JobTests
         Assert.Equal("walk", sound.clip.name);
         Frames("", "LeftShift D");
         Assert.Equal("run", sound.clip.name);
-        // Shift already held when the step goes down gives the walk clip.
-        Frames("", "LeftShift", "LeftShift A");
-        Assert.Equal("walk", sound.clip.name);
+        // Shift already held when the step goes down gives the run clip too.
+        Frames("", "W", "LeftShift", "LeftShift A");
+        Assert.Equal("run", sound.clip.name);
         Frames("LeftShift A Space");
         Assert.Equal("jump", sound.clip.name);
     }
