@@ -110,7 +110,8 @@ public static class Host
     }
 
     // One frame from a line of words: KeyCode names held, mouse:DX,DY, left:X,Y, right:X,Y and
-    // click:NAME. Starts what is new, updates every script, then loads a requested scene.
+    // click:NAME. Starts what is new, runs one physics step and updates every script, then loads a
+    // requested scene.
     public static void Frame(string line)
     {
         Time.deltaTime = 0.02f;
@@ -156,6 +157,8 @@ public static class Host
         foreach (MonoBehaviour script in scripts)
             if (started.Add(script))
                 Call(script, "Start");
+        foreach (MonoBehaviour script in scripts)
+            Call(script, "FixedUpdate");
         foreach (MonoBehaviour script in scripts)
             Call(script, "Update");
 

@@ -20,15 +20,14 @@ public class player_controler : MonoBehaviour
         animator = GetComponent<Animator>();
     }
 
-    // Update is called once per frame
-    void Update()
+    // FixedUpdate is called once per physics step
+    void FixedUpdate()
     {
         // Speed is reset each frame so the animator shows 0 with no keys held.
         animator.SetFloat("speed", 0.0f);
 
-        // Separate ifs let keys combine into diagonals. Force is applied each frame along world
-        // axes, so the push grows with frame rate. The animator gets moving_speed however many
-        // keys are held.
+        // Separate ifs let keys combine into diagonals. Force is applied each physics step along
+        // world axes. The animator gets moving_speed however many keys are held.
         if(Input.GetKey(KeyCode.W))
         {
             rb.AddForce(moving_speed * Vector3.forward);

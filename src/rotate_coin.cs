@@ -13,9 +13,9 @@ public class rotate_coin : MonoBehaviour
         rigid = GetComponent<Rigidbody>();
     }
 
-    void Update()
+    void FixedUpdate()
     {
-        // Torque is added every rendered frame, so the spin builds faster at higher frame rates.
+        // Torque is added every physics step.
         rigid.AddTorque(rotate_speed * rotation_direction);
     }
 }
