@@ -17,12 +17,12 @@ public class Background : MonoBehaviour
         // The two colors alternate on every frame, so the image flickers at the frame rate.
         if(isBlack)
         {
-            background_img.color = new Color(255, 255, 255, 100);
+            background_img.color = new Color(1, 1, 1, 100 / 255f);
             isBlack = false;
         }
         else
         {
-            background_img.color = new Color(0, 0, 0, 100);
+            background_img.color = new Color(0, 0, 0, 100 / 255f);
             isBlack = true;
         }
     }

@@ -55,11 +55,11 @@ public class JobTests
         Load(0);
         Color image() => Find("Background").GetComponent<Image>().color;
         Frames("");
-        Assert.Equal(new Color(0, 0, 0, 100), image());
+        Assert.Equal(new Color(0, 0, 0, 100 / 255f), image());
         Frames("");
-        Assert.Equal(new Color(255, 255, 255, 100), image());
+        Assert.Equal(new Color(1, 1, 1, 100 / 255f), image());
         Frames("");
-        Assert.Equal(new Color(0, 0, 0, 100), image());
+        Assert.Equal(new Color(0, 0, 0, 100 / 255f), image());
     }
 
     [Fact]
