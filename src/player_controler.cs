@@ -23,7 +23,7 @@ public class player_controler : MonoBehaviour
     // FixedUpdate is called once per physics step
     void FixedUpdate()
     {
-        // Speed is reset each frame so the animator shows 0 with no keys held.
+        // Speed is reset each step so the animator shows 0 with no keys held.
         animator.SetFloat("speed", 0.0f);
 
         // Separate ifs let keys combine into diagonals. Force is applied each physics step along
