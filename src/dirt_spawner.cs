@@ -6,7 +6,7 @@ public class Dirt_spawner : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        Transform i = (Transform)Instantiate(dirt);
+        Transform i = Instantiate(dirt);
         i.parent = transform;
         // Random.Range with ints leaves out the max, so x and z fall in -8..7 and y in -3..2,
         // relative to the spawner.

@@ -6,7 +6,7 @@ public class rand_sword : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        Transform i = (Transform)Instantiate(dirt);
+        Transform i = Instantiate(dirt);
         i.parent = transform;
         // The integer range leaves out the max, so x and z fall in -5..4, with y level with the
         // spawner.
