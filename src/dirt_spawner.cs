@@ -6,11 +6,11 @@ public class Dirt_spawner : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        Transform i = Instantiate(dirt);
-        i.parent = transform;
+        Transform spawned = Instantiate(dirt);
+        spawned.parent = transform;
         // Random.Range with ints leaves out the max, so x and z fall in -8..7 and y in -3..2,
         // relative to the spawner.
-        i.localPosition = new Vector3(Random.Range(-8, 8), Random.Range(-3, 3), Random.Range(-8, 8));
+        spawned.localPosition = new Vector3(Random.Range(-8, 8), Random.Range(-3, 3), Random.Range(-8, 8));
     }
 
     // Update is called once per frame
