@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class camera_control : MonoBehaviour
 {   
-    int turn;
+    int view;
     public GameObject dirt;
     float yaw = 0.0f;
     float pitch = 0.0f;
@@ -18,24 +18,24 @@ public class camera_control : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        turn = 1;
+        view = 1;
         transform.localPosition = new Vector3(0.0f, 1.44f, 0.49f);
     }
 
     // Update is called once per frame
     void Update()
     {
-        // turn is 1 for the near view and -1 for the far view; each C press moves the camera and
+        // view is 1 for the near view and -1 for the far view; each C press moves the camera and
         // flips the sign.
-        if(Input.GetKeyDown(KeyCode.C) && turn == 1 )
+        if(Input.GetKeyDown(KeyCode.C) && view == 1 )
         {
             transform.localPosition = new Vector3(-0.75f, 3.27f, -3.7f);
-            turn = -1;
+            view = -1;
         }
-        else if(Input.GetKeyDown(KeyCode.C) && turn == -1)
+        else if(Input.GetKeyDown(KeyCode.C) && view == -1)
         {
             transform.localPosition = new Vector3(0.0f, 1.44f, 0.49f);
-            turn = 1;
+            view = 1;
         }
         // yaw and pitch add up without limit; pitch is subtracted so moving the mouse up tilts the
         // view up.
